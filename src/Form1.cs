@@ -561,12 +561,17 @@ namespace MM_Diff
                 mm_s.TopLevel = false;
                 tab.Controls.Add(mm_s);
                 mm_s.Show();
+                // salva walks every tab through multiplo, so the new sheet joins it.
+                Array.Resize(ref multiplo, multiplo.Length + 1);
+                multiplo[multiplo.Length - 1] = mm_s;
             }
             else if (tipologia == 2)
             {
                 mm_d.TopLevel = false;
                 tab.Controls.Add(mm_d);
                 mm_d.Show();
+                Array.Resize(ref diff_multiplo, diff_multiplo.Length + 1);
+                diff_multiplo[diff_multiplo.Length - 1] = mm_d;
             }
             tabControl1.SelectedTab = tab;
         }
