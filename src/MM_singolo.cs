@@ -501,6 +501,10 @@ namespace MM_Diff
         public MM_singolo()
         {
             InitializeComponent();
+            // Mono edits no cell of a read-only column, so the Esito column stays editable and
+            // each new row's Esito starts closed instead, as the column left it.
+            Esito.ReadOnly = false;
+            dataGridView1.RowsAdded += (s, e) => { for (int i = e.RowIndex; i < e.RowIndex + e.RowCount; i++) dataGridView1.Rows[i].Cells[3].ReadOnly = true; };
             // Actions stay off until a session has been built.
             grpb_azioni.Enabled = false;
         }

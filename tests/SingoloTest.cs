@@ -132,11 +132,13 @@ namespace MM_Diff.Tests
             tot.Value = 4;
             Assert.That(Ui.Cella(s, 3, 2), Is.EqualTo("2"));
             Assert.That(Resa(s), Is.EqualTo(1.45));
-            tot.Value = 1;
-            Assert.That(tot.Value, Is.EqualTo(2));
-            Assert.That(Ui.Trova<DataGridView>(s, "dataGridView1").Rows.Count, Is.EqualTo(3));
+            tot.Value = 3;
+            Assert.That(Resa(s), Is.EqualTo(2));
             Ui.Trova<NumericUpDown>(s, "numUD_attesi").Value = 3;
             Assert.That(Resa(s), Is.EqualTo(8));
+            tot.Value = 2;
+            Assert.That(tot.Value, Is.EqualTo(3));
+            Assert.That(Ui.Trova<DataGridView>(s, "dataGridView1").Rows.Count, Is.EqualTo(3));
             form.Close();
         }
 
@@ -149,9 +151,9 @@ namespace MM_Diff.Tests
             Ui.Numeri.Enqueue("3");
             Ui.Menu(form, "File", "Nuovo", "Multiplo");
             Assert.That(Ui.Messaggi, Is.EqualTo(new[] { "Se vuoi farne 1 scegli l'opzione SINGOLO dal menu'opzioni", "Valore inserito errato" }));
-            TabControl tabs = Ui.Trova<TabControl>(form, "tabControl1");
-            Assert.That(tabs.TabPages.Cast<TabPage>().Select(t => t.Controls[0] is MM_singolo), Is.EqualTo(new[] { true, true, true }));
-            typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tabs, new object[] { EventArgs.Empty });
+            TabControl tabs = Ui.Schede(form);
+            Assert.That(tabs.TabPages.Cast<TabPage>().Select(t => t.Controls[0] is MM_singolo).ToArray(), Is.EqualTo(new[] { true, true, true }));
+            Ui.DoppioClic(tabs);
             Assert.That(tabs.TabPages[3].Controls[0], Is.InstanceOf<MM_singolo>());
             form.Close();
         }
@@ -192,9 +194,12 @@ namespace MM_Diff.Tests
             Form1 form = Ui.Avvia();
             Ui.Numeri.Enqueue("2");
             Ui.Menu(form, "File", "Nuovo", "Multiplo");
-            TabControl tabs = Ui.Trova<TabControl>(form, "tabControl1");
-            typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tabs, new object[] { EventArgs.Empty });
+            TabControl tabs = Ui.Schede(form);
+            Ui.DoppioClic(tabs);
+            // A button on a hidden tab takes no click, so the user first picks the tab.
+            tabs.SelectedIndex = 0;
             Imposta(tabs.TabPages[0].Controls[0], "100", "2", "1", "2");
+            tabs.SelectedIndex = 2;
             Imposta(tabs.TabPages[2].Controls[0], "50", "3", "2", "2");
             Ui.Scrivi(tabs.TabPages[2].Controls[0], 0, 3, "Vinta");
             Ui.File = Temporaneo();
@@ -203,7 +208,7 @@ namespace MM_Diff.Tests
 
             Ui.Menu(form, "File", "Apri");
             Assert.That(Ui.Messaggi.Last(), Is.EqualTo("Vuoi distruggere MM corrente?"));
-            tabs = Ui.Trova<TabControl>(form, "tabControl1");
+            tabs = Ui.Schede(form);
             Assert.That(tabs.TabCount, Is.EqualTo(2));
             Control secondo = tabs.TabPages[1].Controls[0];
             Assert.That(Ui.Cella(secondo, 0, 3), Is.EqualTo("Vinta"));

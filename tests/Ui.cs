@@ -119,6 +119,17 @@ namespace MM_Diff.Tests
             return dove.Controls.Find(typeof(T).Name, true).OfType<T>().First();
         }
 
+        // The tab control of the multiple sheets: Form1 adds a new one after the designer's hidden one.
+        public static TabControl Schede(Form1 form)
+        {
+            return form.Controls.Find("tabControl1", false).OfType<TabControl>().Last();
+        }
+
+        public static void DoppioClic(Control c)
+        {
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
         public static void Premi(Control foglio, string bottone)
         {
             Trova<Button>(foglio, bottone).PerformClick();
@@ -128,6 +139,8 @@ namespace MM_Diff.Tests
         public static void Scrivi(Control foglio, int riga, int colonna, string testo)
         {
             DataGridView grid = Trova<DataGridView>(foglio, "dataGridView1");
+            // Mono rebinds the grid, moving its current cell, when the first edit creates its BindingContext.
+            Assert.That(grid.BindingContext, Is.Not.Null);
             grid.CurrentCell = grid.Rows[riga].Cells[colonna];
             Assert.That(grid.BeginEdit(false), Is.True, "cell " + riga + "," + colonna + " is read-only");
             if (grid.EditingControl is ComboBox)
