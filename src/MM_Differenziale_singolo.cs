@@ -939,16 +939,16 @@ namespace MM_Diff
             dataGridView1.Rows[managA.Ev_disputati].Cells[3].ReadOnly = false; //Rendo modificabile la cella della Quota A
             dataGridView1.Rows[managB.Ev_disputati].Cells[7].ReadOnly = false; //Rendo modificabile la cella della Quota B
             dataGridView1.Rows[managA.Ev_disputati].Cells[5].ReadOnly = false; //Rendo modificabile la cella dell'Esito
-            dataGridView1.Rows[managA.Ev_disputati + 1].Cells[5].ReadOnly = true; //E rendo non modificabile la cella dell'esito ulteriore
 
             // The cleared result also loses its colour, so the row looks unplayed.
             dataGridView1.Rows[managA.Ev_disputati].Cells[5].Value = "";
             dataGridView1.Rows[managA.Ev_disputati].Cells[5].Style.BackColor = Color.White;
 
-            // The stakes of the following event are cleared only when such a row exists, which
-            // protects the last row of the grid.
+            // The following event's result is locked and its stakes cleared only when such a row
+            // exists, which protects the last row of the grid.
             if (managA.Ev_disputati + 1 < dataGridView1.Rows.Count)
             {
+                dataGridView1.Rows[managA.Ev_disputati + 1].Cells[5].ReadOnly = true; //E rendo non modificabile la cella dell'esito ulteriore
                 //Metto alcune cellule successive vuote, per non creare confusione essi saranno scritti dopo la conferma
                 dataGridView1.Rows[managA.Ev_disputati + 1].Cells[4].Value = "";
                 dataGridView1.Rows[managB.Ev_disputati + 1].Cells[6].Value = "";
@@ -1230,17 +1230,20 @@ namespace MM_Diff
 
             // With fewer wins than expected the sequence goes on, so the next row gets a stake and
             // its result cell opens. Reaching Ev_attesi ends it with a zero stake, which
-            // puntata_differenziale then reads. Both branches write row Ev_disputati, and
-            // numUD_tot_ValueChanged keeps Ev_tot at least Ev_disputati + 1.
-            if (manag.Ev_presi < manag.Ev_attesi) //Se ho preso meno degli attesi...
+            // puntata_differenziale then reads. Both branches write row Ev_disputati only while
+            // it exists; after the grid's last row only the message remains.
+            if (manag.Ev_presi < manag.Ev_attesi && manag.Ev_disputati < dataGridView1.Rows.Count) //Se ho preso meno degli attesi...
             {
                 //...Calcolo la Puntata relativa al prossimo evento
                 dataGridView1.Rows[manag.Ev_disputati].Cells[indiceP].Value = manag.calcola_puntata(manag.Ev_disputati).ToString(); //Metto il valore della puntata in griglia
                 dataGridView1.Rows[manag.Ev_disputati].Cells[indiceE].ReadOnly = false; //Rendo modificabile la cella relativa al prossimo esito
             }
-            else
+            else if (manag.Ev_presi >= manag.Ev_attesi)
             {
-                dataGridView1.Rows[manag.Ev_disputati].Cells[indiceP].Value = 0; //Metto dunque la puntata a 0 per evitare che il calcolatore di puntate sia chiamato
+                if (manag.Ev_disputati < dataGridView1.Rows.Count)
+                {
+                    dataGridView1.Rows[manag.Ev_disputati].Cells[indiceP].Value = 0; //Metto dunque la puntata a 0 per evitare che il calcolatore di puntate sia chiamato
+                }
                 MessageBox.Show("Sequenza " + nome + " terminata: Hai vinto!");
             }
 
@@ -1281,13 +1284,16 @@ namespace MM_Diff
             // events, 8 played, 5 expected and 2 won, 2 < 3.
             if (manag.Ev_tot - manag.Ev_disputati < manag.Ev_attesi - manag.Ev_presi) //Se ho tanti eventi in meno in cui potrei solo perdere, e gli attesi sono più alti dei prenotati...
             {
-                dataGridView1.Rows[manag.Ev_disputati].Cells[indiceP].Value = 0; //Metto la puntata successiva di valore 0
+                if (manag.Ev_disputati < dataGridView1.Rows.Count)
+                {
+                    dataGridView1.Rows[manag.Ev_disputati].Cells[indiceP].Value = 0; //Metto la puntata successiva di valore 0
+                }
                 MessageBox.Show("Sequenza " + nome + " terminata: Hai perso!");
             }
 
-            // While wins are still missing, the next row's stake is computed from the updated
-            // counters.
-            if (manag.Ev_presi < manag.Ev_attesi)
+            // While wins are still missing and a next row exists, its stake is computed from the
+            // updated counters.
+            if (manag.Ev_presi < manag.Ev_attesi && manag.Ev_disputati < dataGridView1.Rows.Count)
             {
                 //...Calcolo la Puntata relativa al prossimo evento, solo se la differenza tra eventi disputati e presi
                 //è minore dell'attesi meno il presi.(per non andare fuori dalle righe visualizzate)
@@ -1296,8 +1302,11 @@ namespace MM_Diff
 
             dataGridView1.Rows[manag.Ev_disputati - 1].Cells[indiceQ].ReadOnly = true; //Rendo non modificabile la cella con la quota dopo l'esito inserito
             dataGridView1.Rows[manag.Ev_disputati - 1].Cells[indiceE].ReadOnly = true; //Rendo non modificabile la cella con esito dopo l'esito inserito
-            // Unlike vinta, a loss always opens the next row's result cell.
-            dataGridView1.Rows[manag.Ev_disputati].Cells[indiceE].ReadOnly = false;//Rendo modificabile la cella dell'esito successiva
+            // Unlike vinta, a loss always opens the next row's result cell, when there is one.
+            if (manag.Ev_disputati < dataGridView1.Rows.Count)
+            {
+                dataGridView1.Rows[manag.Ev_disputati].Cells[indiceE].ReadOnly = false;//Rendo modificabile la cella dell'esito successiva
+            }
 
             if (nome == "A")
             {
@@ -1484,7 +1493,11 @@ namespace MM_Diff
         private void puntata_differenziale()
         {
             // Both stakes come from the row at managA.Ev_disputati, which relies on both sides
-            // having played the same number of events.
+            // having played the same number of events; after the last row there is no next bet.
+            if (managA.Ev_disputati == dataGridView1.Rows.Count)
+            {
+                return;
+            }
             double puntataA = Convert.ToDouble(dataGridView1.Rows[managA.Ev_disputati].Cells[4].Value);
             double puntataB = Convert.ToDouble(dataGridView1.Rows[managA.Ev_disputati].Cells[6].Value);
 

@@ -35,11 +35,6 @@ namespace MM_Diff.Tests
             return Math.Round(Convert.ToDouble(Ui.Trova<TextBox>(s, "txt_resa").Text), 2);
         }
 
-        static string Temporaneo()
-        {
-            return Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dat");
-        }
-
         [Test]
         public void SingoloGiocaFinoAllaFine()
         {
@@ -165,7 +160,7 @@ namespace MM_Diff.Tests
             MM_singolo s = Nuovo(form);
             Imposta(s, "100", "3", "2", "2");
             Ui.Scrivi(s, 0, 3, "Persa");
-            Ui.File = Temporaneo();
+            Ui.File = Ui.Temporaneo();
             Ui.Menu(form, "File", "Salva");
             XmlDocument doc = new XmlDocument();
             doc.Load(Ui.File);
@@ -202,7 +197,7 @@ namespace MM_Diff.Tests
             tabs.SelectedIndex = 2;
             Imposta(tabs.TabPages[2].Controls[0], "50", "3", "2", "2");
             Ui.Scrivi(tabs.TabPages[2].Controls[0], 0, 3, "Vinta");
-            Ui.File = Temporaneo();
+            Ui.File = Ui.Temporaneo();
             Ui.Menu(form, "File", "Salva");
             Assert.That(Ui.Messaggi, Is.EqualTo(new[] { "Il tab MM2 non verrà salvato!!!\nInserire tutte le quote!!!" }));
 
@@ -223,7 +218,7 @@ namespace MM_Diff.Tests
         public void SalvaRifiutaCioCheNonSiPuoSalvare()
         {
             Form1 form = Ui.Avvia();
-            Ui.File = Temporaneo();
+            Ui.File = Ui.Temporaneo();
             Ui.Menu(form, "File", "Salva");
             MM_singolo s = Nuovo(form);
             Imposta(s, "100", "2", "1", null);
@@ -236,7 +231,7 @@ namespace MM_Diff.Tests
         public void ApriRifiutaUnFileEstraneo()
         {
             Form1 form = Ui.Avvia();
-            Ui.File = Temporaneo();
+            Ui.File = Ui.Temporaneo();
             File.WriteAllText(Ui.File, "non sono un MM");
             Ui.Menu(form, "File", "Apri");
             Assert.That(Ui.Messaggi, Is.EqualTo(new[] { "Il file scelto non è stato generato da questo software!" }));

@@ -150,6 +150,11 @@ namespace MM_Diff.Tests
             grid.EndEdit();
         }
 
+        public static string Temporaneo()
+        {
+            return System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".dat");
+        }
+
         public static string Cella(Control foglio, int riga, int colonna)
         {
             object v = Trova<DataGridView>(foglio, "dataGridView1").Rows[riga].Cells[colonna].Value;
