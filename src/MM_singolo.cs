@@ -874,6 +874,7 @@ namespace MM_Diff
                         // returns before any later Esito opens, ending the sequence.
                         dataGridView1.Rows[manag.Ev_disputati - 1].Cells[3].ReadOnly = true;
                         cell_sel[0].Style.BackColor = Color.GreenYellow;
+                        txtPresi.Text = "Vinti: "+ manag.Ev_presi;
                         MessageBox.Show("Sequenza terminata: Hai vinto!");
                         return;
                     }
@@ -912,6 +913,7 @@ namespace MM_Diff
                         // 3 wins and stop here; two losses leave 3 for 3 and play goes on.
                         dataGridView1.Rows[manag.Ev_disputati - 1].Cells[3].ReadOnly = true;
                         cell_sel[0].Style.BackColor = Color.Orange;
+                        txtPersi.Text = "Persi: " + (manag.Ev_disputati - manag.Ev_presi);
                         MessageBox.Show("Sequenza terminata: Hai perso!");
                         return;
                     }

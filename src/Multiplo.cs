@@ -1,7 +1,7 @@
 /*
  * Prompts for how many runs to start at once, parses the typed text on OK, and closes only when it
  * parses to a value other than 1. The caller reads the result through Num_MM after the form
- * closes; Cancel closes without resetting it.
+ * closes; Cancel sets it back to 0 before closing, so the caller opens nothing.
  */
 using System;
 using System.Windows.Forms;
@@ -48,6 +48,7 @@ namespace MM_Diff
         }
         private void butt_annulla_Click(object sender, EventArgs e)
         {
+            numero = 0;
             this.Close();
         }
     }

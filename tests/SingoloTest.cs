@@ -50,6 +50,7 @@ namespace MM_Diff.Tests
             Ui.Scrivi(s, 1, 3, "Vinta");
             Assert.That(Ui.Numero(s, 1, 6), Is.EqualTo(133.33));
             Assert.That(Ui.Messaggi, Is.EqualTo(new[] { "Sequenza terminata: Hai vinto!" }));
+            Assert.That(Ui.Trova<TextBox>(s, "txtPresi").Text, Is.EqualTo("Vinti: 1"));
             form.Close();
         }
 
@@ -78,6 +79,7 @@ namespace MM_Diff.Tests
             Ui.Scrivi(s, 1, 3, "Persa");
             Assert.That(Ui.Numero(s, 1, 6), Is.EqualTo(0));
             Assert.That(Ui.Messaggi, Is.EqualTo(new[] { "Sequenza terminata: Hai perso!" }));
+            Assert.That(Ui.Trova<TextBox>(s, "txtPersi").Text, Is.EqualTo("Persi: 2"));
             form.Close();
         }
 
@@ -141,6 +143,10 @@ namespace MM_Diff.Tests
         public void MultiploApreITabERifiutaUno()
         {
             Form1 form = Ui.Avvia();
+            Ui.Numeri.Enqueue("1");
+            Ui.Menu(form, "File", "Nuovo", "Multiplo");
+            Assert.That(form.Controls.Find("MM_singolo", true), Is.Empty, "Annulla after a refused 1 opens no sheet");
+            Ui.Messaggi.Clear();
             Ui.Numeri.Enqueue("1");
             Ui.Numeri.Enqueue("abc");
             Ui.Numeri.Enqueue("3");
