@@ -310,7 +310,8 @@ namespace MM_Diff
                 catch
                 {
                     // Any other load failure, such as a file that is not XML, stops the save with
-                    // a message.
+                    // a message, after the reader lets the file go.
+                    reader.Close();
                     MessageBox.Show("Il file scelto non è stato generato da questo software!");
                     return;
                 }
@@ -429,6 +430,7 @@ namespace MM_Diff
                 {
                     // A file that does not parse as XML is rejected with a message; by this point
                     // distruggi has already cleared any earlier sheet.
+                    reader.Close();
                     MessageBox.Show("Il file scelto non è stato generato da questo software!");
                     return;
                 }
@@ -439,7 +441,17 @@ namespace MM_Diff
                 XmlNode pagina = xml.DocumentElement;
 
                 //Dividere le diverse tabelle
-                xml.ChildNodes[1].InnerXml = DataCrypter.DecryptString(xml.ChildNodes[1].InnerXml);
+                // A root that holds no encrypted text, such as the empty one an aborted save
+                // leaves, is rejected with the same message.
+                try
+                {
+                    xml.ChildNodes[1].InnerXml = DataCrypter.DecryptString(xml.ChildNodes[1].InnerXml);
+                }
+                catch
+                {
+                    MessageBox.Show("Il file scelto non è stato generato da questo software!");
+                    return;
+                }
                 // Decryption runs first, so pagina.FirstChild is the plain header written by the
                 // save handler. num_tabs stays 1 and quote stays null for the two single-sheet
                 // kinds.
