@@ -639,8 +639,8 @@ namespace MM_Diff
 
         /// <summary>
         /// Reloads every odd from the Quota column into manag. It then shows the yield and writes
-        /// the stake for row Ev_disputati, the next unplayed row. It runs on Calcola, after a Quota
-        /// edit, after each accepted up-down change and at the end of apri.
+        /// the stake for row Ev_disputati, the next unplayed row, if there is one. It runs on
+        /// Calcola, after a Quota edit, after each accepted up-down change and at the end of apri.
         /// </summary>
         private void ricalcola_f()
         {
@@ -675,8 +675,11 @@ namespace MM_Diff
            //scrivo la resa in textbox per quota media
             txt_resa.Text = manag.calcola_matrice(manag.Ev_tot, manag.Ev_attesi).ToString();
 
-            //scrivo la prima puntata
-            dataGridView1.Rows[manag.Ev_disputati].Cells[4].Value = manag.calcola_puntata(manag.Ev_disputati).ToString();
+            //scrivo la prima puntata, se resta una riga da giocare
+            if (manag.Ev_disputati < dataGridView1.Rows.Count)
+            {
+                dataGridView1.Rows[manag.Ev_disputati].Cells[4].Value = manag.calcola_puntata(manag.Ev_disputati).ToString();
+            }
 
             //riabilito possibilità scelta primo evento:
             if (manag.Ev_disputati == 0)
@@ -761,10 +764,10 @@ namespace MM_Diff
         private void reset_f()
         {
             //rimuovo righe in datagridview:
-            for (int i = manag.Ev_tot - 1; i >= 0; i--)
+            for (int i = dataGridView1.Rows.Count - 1; i >= 0; i--)
             {
-                // Removes from the last index down, so the indexes still to remove stay valid. It
-                // relies on the grid holding exactly Ev_tot rows.
+                // Removes from the last index down, so the indexes still to remove stay valid.
+                // The grid's own count is used, since a refused start stores Ev_tot without rows.
                 dataGridView1.Rows.RemoveAt(i);
             }
             txt_resa.Text = "";
@@ -1167,7 +1170,7 @@ namespace MM_Diff
                 grpb_azioni.Enabled = true;
 
                 // Row 0's Esito closes here; ricalcola_f reopens it only if nothing was played,
-                // and then row Ev_disputati's Esito is opened.
+                // and then row Ev_disputati's Esito opens while the sequence goes on.
                 dataGridView1.Rows[0].Cells[3].ReadOnly = true;
 
                 //setto i numericUD
@@ -1183,7 +1186,11 @@ namespace MM_Diff
                 txtPersi.Text = "Persi: " + (manag.Ev_disputati - manag.Ev_presi);
 
                 ricalcola_f();
-                dataGridView1.Rows[manag.Ev_disputati].Cells[3].ReadOnly = false;
+                // The next Esito opens only while the sequence goes on, as during play.
+                if (manag.Ev_presi < manag.Ev_attesi && manag.Ev_tot - manag.Ev_disputati >= manag.Ev_attesi - manag.Ev_presi)
+                {
+                    dataGridView1.Rows[manag.Ev_disputati].Cells[3].ReadOnly = false;
+                }
 
                 return;
             }
@@ -1307,7 +1314,7 @@ namespace MM_Diff
             grpb_azioni.Enabled = true;
 
             // Same ending as single mode: row 0 closes, ricalcola_f runs, and the next unplayed
-            // row's Esito opens.
+            // row's Esito opens while the sequence goes on.
             dataGridView1.Rows[0].Cells[3].ReadOnly = true;
 
             //setto i numericUD
@@ -1321,7 +1328,10 @@ namespace MM_Diff
             txtPersi.Text = "Persi: " + (manag.Ev_disputati - manag.Ev_presi);
 
             ricalcola_f();
-            dataGridView1.Rows[manag.Ev_disputati].Cells[3].ReadOnly = false;
+            if (manag.Ev_presi < manag.Ev_attesi && manag.Ev_tot - manag.Ev_disputati >= manag.Ev_attesi - manag.Ev_presi)
+            {
+                dataGridView1.Rows[manag.Ev_disputati].Cells[3].ReadOnly = false;
+            }
         }
         #endregion
 

@@ -51,6 +51,13 @@ namespace MM_Diff.Tests
             Assert.That(Ui.Numero(s, 1, 6), Is.EqualTo(133.33));
             Assert.That(Ui.Messaggi, Is.EqualTo(new[] { "Sequenza terminata: Hai vinto!" }));
             Assert.That(Ui.Trova<TextBox>(s, "txtPresi").Text, Is.EqualTo("Vinti: 1"));
+            // A session that ended on its last row opens again.
+            Ui.File = Ui.Temporaneo();
+            Ui.Menu(form, "File", "Salva");
+            Ui.Menu(form, "File", "Apri");
+            s = Ui.Foglio<MM_singolo>(form);
+            Assert.That(Ui.Cella(s, 1, 3), Is.EqualTo("Vinta"));
+            Assert.That(Ui.Trova<TextBox>(s, "txtPresi").Text, Is.EqualTo("Vinti: 1"));
             form.Close();
         }
 
@@ -230,6 +237,9 @@ namespace MM_Diff.Tests
             Imposta(s, "100", "2", "1", null);
             Ui.Menu(form, "File", "Salva");
             Assert.That(Ui.Messaggi, Is.EqualTo(new[] { "Sciocchino non c'e'niente da salvare", "Prima del calcolo della resa non si può salvare!\nInserire tutte le quote!!!" }));
+            // The aborted save left the file with an empty root, which opening refuses.
+            Ui.Menu(form, "File", "Apri");
+            Assert.That(Ui.Messaggi.Last(), Is.EqualTo("Il file scelto non è stato generato da questo software!"));
             form.Close();
         }
 
