@@ -834,18 +834,23 @@ namespace MM_Diff
 
             double resa_A = ricalcola_f(managA, 3, 4);//Ricalcola le puntate
             double resa_B = ricalcola_f(managB, 7, 6);//Ricalcola le puntate
-            double ris_tot = resa_A * resa_B / (resa_A + resa_B);
-            txt_resa.Text = ris_tot.ToString();
+            // While an odds cell is still empty ricalcola_f returns 0; as in fine_scrittura_cella_f,
+            // nothing is shown then, rather than the 0 / 0 of the total yield.
+            if (resa_A != 0 && resa_B != 0)
+            {
+                double ris_tot = resa_A * resa_B / (resa_A + resa_B);
+                txt_resa.Text = ris_tot.ToString();
 
-            puntata_differenziale();
+                puntata_differenziale();
+            }
         }
 
         /// <summary>
         /// Reloads one side's odds from grid column indiceQ into manag, takes the yield from
         /// calcola_matrice and writes the stake for the next unplayed row into column indiceP.
         /// Returns 0 when an exception other than a format error stops the read. An empty odds cell
-        /// is one case: the cast leaves temp null and Contains throws. fine_scrittura_cella_f tests
-        /// for 0 before dividing.
+        /// is one case: the cast leaves temp null and Contains throws. Callers test for 0 before
+        /// dividing.
         /// </summary>
         private double ricalcola_f(MM manag, int indiceQ, int indiceP)
         {
@@ -880,8 +885,11 @@ namespace MM_Diff
             double resa = manag.calcola_matrice(manag.Ev_tot, manag.Ev_attesi);
 
             // The row index equals the count of played events: after 3 results the stake goes to
-            // row 3, the fourth event.
-            dataGridView1.Rows[manag.Ev_disputati].Cells[indiceP].Value = manag.calcola_puntata(manag.Ev_disputati).ToString(); //Metto il valore della puntata in griglia
+            // row 3, the fourth event; after the last row there is none.
+            if (manag.Ev_disputati < dataGridView1.Rows.Count)
+            {
+                dataGridView1.Rows[manag.Ev_disputati].Cells[indiceP].Value = manag.calcola_puntata(manag.Ev_disputati).ToString(); //Metto il valore della puntata in griglia
+            }
 
             // A first stake now exists, so the first result cell, locked in avvia_f and apri, can
             // be edited.
@@ -1006,9 +1014,8 @@ namespace MM_Diff
         private void reset_f()
         {
             // Removing from the highest index down keeps the remaining indexes valid; the count
-            // comes from Ev_tot, which matches the row count as long as rows change only through
-            // this form's code.
-            for (int i = managA.Ev_tot - 1; i >= 0; i--)
+            // is the grid's own, since a refused start stores Ev_tot without adding rows.
+            for (int i = dataGridView1.Rows.Count - 1; i >= 0; i--)
             {
                 dataGridView1.Rows.RemoveAt(i); //Rimuovo tutte le righe
             }
@@ -1174,7 +1181,17 @@ namespace MM_Diff
                 //e siccome la lavorazione delle quote in B sono in base alle quote di A, posso eseguire direttamente.
                 //Non posso intervenire sulle quote in B.
 
-                dataGridView1.Rows[cell_sel[0].RowIndex].Cells[7].Value = (Convert.ToDouble(temp) / (Convert.ToDouble(temp) - 1)).ToString(); //Riempimento automatico delle quote B
+                // Text that is not a number shows the conversion message, as in ricalcola_f, and
+                // changes nothing else.
+                try
+                {
+                    dataGridView1.Rows[cell_sel[0].RowIndex].Cells[7].Value = (Convert.ToDouble(temp) / (Convert.ToDouble(temp) - 1)).ToString(); //Riempimento automatico delle quote B
+                }
+                catch (FormatException fe)
+                {
+                    MessageBox.Show(fe.Message);
+                    return;
+                }
 
                 // With different starting odds the cells fill one at a time. Until every odds cell
                 // holds a value, ricalcola_f returns 0, and the check below skips the division and
@@ -1189,11 +1206,13 @@ namespace MM_Diff
                     txt_resa.Text = ris_tot.ToString(); //Metto il valore di Resa in casella Resa
 
                     // The bankroll rescale of avvia_f is applied only while nothing has been
-                    // played, so balances already used for stakes stay as they are.
+                    // played, so balances already used for stakes stay as they are. It starts from
+                    // the bankroll entered each time, so a second edit does not split it again.
                     if (managA.Ev_disputati == 0)
                     {
-                        managA.Cassa = managA.Cassa_rimanente = managA.Cassa * ris_tot / resa_A;
-                        managB.Cassa = managB.Cassa_rimanente = managB.Cassa * ris_tot / resa_B;
+                        double cassa = Convert.ToDouble(txt_cassainiz.Text.Replace(".", ","));
+                        managA.Cassa = managA.Cassa_rimanente = cassa * ris_tot / resa_A;
+                        managB.Cassa = managB.Cassa_rimanente = cassa * ris_tot / resa_B;
 
                         resa_A = ricalcola_f(managA, 3, 4);
                         resa_B = ricalcola_f(managB, 7, 6);
@@ -1359,10 +1378,13 @@ namespace MM_Diff
             // Both sides are recomputed because the total yield combines them.
             double resa_A = ricalcola_f(managA, 3, 4);//Ricalcola le puntate
             double resa_B = ricalcola_f(managB, 7, 6);//Ricalcola le puntate
-            double ris_tot = resa_A * resa_B / (resa_A + resa_B);
-            txt_resa.Text = ris_tot.ToString();
+            if (resa_A != 0 && resa_B != 0)
+            {
+                double ris_tot = resa_A * resa_B / (resa_A + resa_B);
+                txt_resa.Text = ris_tot.ToString();
 
-            puntata_differenziale();
+                puntata_differenziale();
+            }
         }
 
         /// <summary>
@@ -1393,10 +1415,13 @@ namespace MM_Diff
 
             double resa_A = ricalcola_f(managA, 3, 4);//Ricalcola le puntate
             double resa_B = ricalcola_f(managB, 7, 6);//Ricalcola le puntate
-            double ris_tot = resa_A * resa_B / (resa_A + resa_B);
-            txt_resa.Text = ris_tot.ToString();
+            if (resa_A != 0 && resa_B != 0)
+            {
+                double ris_tot = resa_A * resa_B / (resa_A + resa_B);
+                txt_resa.Text = ris_tot.ToString();
 
-            puntata_differenziale();
+                puntata_differenziale();
+            }
         }
 
         /// <summary>
@@ -1455,10 +1480,13 @@ namespace MM_Diff
 
                 double resa_A = ricalcola_f(managA, 3, 4);//Ricalcola le puntate
                 double resa_B = ricalcola_f(managB, 7, 6);//Ricalcola le puntate
-                double ris_tot = resa_A * resa_B / (resa_A + resa_B);
-                txt_resa.Text = ris_tot.ToString();
+                if (resa_A != 0 && resa_B != 0)
+                {
+                    double ris_tot = resa_A * resa_B / (resa_A + resa_B);
+                    txt_resa.Text = ris_tot.ToString();
 
-                puntata_differenziale();
+                    puntata_differenziale();
+                }
             }
             if (numUD_tot.Value > managA.Ev_tot)
             {
@@ -1477,10 +1505,13 @@ namespace MM_Diff
 
                 double resa_A = ricalcola_f(managA, 3, 4);//Ricalcola le puntate
                 double resa_B = ricalcola_f(managB, 7, 6);//Ricalcola le puntate
-                double ris_tot = resa_A * resa_B / (resa_A + resa_B);
-                txt_resa.Text = ris_tot.ToString();
+                if (resa_A != 0 && resa_B != 0)
+                {
+                    double ris_tot = resa_A * resa_B / (resa_A + resa_B);
+                    txt_resa.Text = ris_tot.ToString();
 
-                puntata_differenziale();
+                    puntata_differenziale();
+                }
             }
         }
 
@@ -1745,9 +1776,12 @@ namespace MM_Diff
                 txtPersi.Text = "Persi: " + (managA.Ev_disputati - managA.Ev_presi - managB.Ev_presi).ToString();
                 txtPresi.Text = "Vinti: " + (managA.Ev_presi + managB.Ev_presi).ToString();
 
-                // Only the next unplayed event's result cell is opened; the Esito column is
-                // read-only by default.
-                dataGridView1.Rows[managA.Ev_disputati].Cells[5].ReadOnly = false;
+                // Only the next unplayed event's result cell is opened, when there is one; the
+                // Esito column is read-only by default.
+                if (managA.Ev_disputati < dataGridView1.Rows.Count)
+                {
+                    dataGridView1.Rows[managA.Ev_disputati].Cells[5].ReadOnly = false;
+                }
 
                 // Stakes and the total yield are recomputed from the loaded odds; the rescale of
                 // avvia_f is not applied.
@@ -1987,7 +2021,10 @@ namespace MM_Diff
                 txtPresi.Text = "Vinti: " + (managA.Ev_presi + managB.Ev_presi).ToString();
 
                 // Opens the next unplayed result cell, as in the single-block branch.
-                dataGridView1.Rows[managA.Ev_disputati].Cells[5].ReadOnly = false;
+                if (managA.Ev_disputati < dataGridView1.Rows.Count)
+                {
+                    dataGridView1.Rows[managA.Ev_disputati].Cells[5].ReadOnly = false;
+                }
 
                 double resa_A = ricalcola_f(managA, 3, 4);//Ricalcola le puntate
                 double resa_B = ricalcola_f(managB, 7, 6);//Ricalcola le puntate

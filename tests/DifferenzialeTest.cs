@@ -88,6 +88,11 @@ namespace MM_Diff.Tests
             Assert.That(Testo(d, "txtPresiB"), Is.EqualTo("Vinti: 2"));
             Ui.Scrivi(d, 3, 5, "Perse");
             Assert.That(Ui.Numero(d, 3, 8), Is.EqualTo(0));
+            // A series played to its last row opens again.
+            Ui.File = Ui.Temporaneo();
+            Ui.Menu(form, "File", "Salva");
+            Ui.Menu(form, "File", "Apri");
+            Assert.That(Ui.Cella(Ui.Foglio<MM_Differenziale_singolo>(form), 3, 5), Is.EqualTo("Perse"));
             form.Close();
         }
 
@@ -97,12 +102,19 @@ namespace MM_Diff.Tests
             Form1 form = Ui.Avvia();
             MM_Differenziale_singolo d = Nuovo(form);
             Imposta(d, "100", "2", "1", "1", null);
+            Ui.Scrivi(d, 0, 3, "abc");
+            Assert.That(Ui.Messaggi.Count, Is.EqualTo(1));
+            Assert.That(Ui.Cella(d, 0, 7), Is.EqualTo(""));
+            Ui.Messaggi.Clear();
             Ui.Scrivi(d, 0, 3, "1.5");
             Assert.That(Ui.Cella(d, 0, 7), Is.EqualTo("3"));
             Assert.That(Testo(d, "txt_resa"), Is.EqualTo(""));
             Ui.Scrivi(d, 1, 3, "3");
             // A: odds 1.5, 3 and B: odds 3, 1.5 both give 9/7; the total is 9/14 and each side gets 50.
             Assert.That(Resa(d), Is.EqualTo(0.64));
+            Assert.That(Ui.Numero(d, 0, 4), Is.EqualTo(28.57));
+            // Typing an odd again before any result splits the bankroll the same way.
+            Ui.Scrivi(d, 1, 3, "3");
             Assert.That(Ui.Numero(d, 0, 4), Is.EqualTo(28.57));
             Ui.Scrivi(d, 0, 5, "Perse");
             Assert.That(Ui.Numero(d, 0, 9), Is.EqualTo(64.29));
