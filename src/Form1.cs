@@ -92,7 +92,7 @@ namespace MM_Diff
             this.tabControl1.SelectedIndex = 0;
             this.tabControl1.Size = new System.Drawing.Size(672, 490);
             this.tabControl1.TabIndex = 12;
-            this.tabControl1.DoubleClick += (tabControl1_DoubleClick);
+            this.tabControl1.DoubleClick += tabControl1_DoubleClick;
 
             // Index j of this array is the sheet hosted on tab j; the save and open handlers both
             // rely on that pairing when they loop by tab index.
@@ -166,7 +166,7 @@ namespace MM_Diff
             this.tabControl1.SelectedIndex = 0;
             this.tabControl1.Size = new System.Drawing.Size(806, 555);
             this.tabControl1.TabIndex = 12;
-            this.tabControl1.DoubleClick += (tabControl1_DoubleClick);
+            this.tabControl1.DoubleClick += tabControl1_DoubleClick;
 
             diff_multiplo = new MM_Differenziale_singolo[num_tabs];
 

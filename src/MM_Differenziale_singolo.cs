@@ -971,7 +971,7 @@ namespace MM_Diff
             // Undoing the first result restores the starting balances. Otherwise the remaining
             // balance is read from the previous row: undoing event 4 reads columns 2 and 8 of row
             // 2, which is event 3.
-            if (Convert.ToInt32(managA.Ev_disputati) == 0)
+            if (managA.Ev_disputati == 0)
             {
                 managA.Cassa_rimanente = managA.Cassa;  //Visualizza la cassa disponibile
                 managB.Cassa_rimanente = managB.Cassa;  //Visualizza la cassa disponibile
@@ -1168,10 +1168,6 @@ namespace MM_Diff
             // 1.5 / 0.5 = 3.
             if (cell_sel[0].ColumnIndex == 3)
             {
-                // The edited value is read again as a string here so that the dot-to-comma step
-                // works the same as in ricalcola_f.
-                temp = Convert.ToString(cell_sel[0].Value);
-
                 if (temp.Contains(".")) //Se contiene il punto...
                 {
                     temp = temp.Replace(".", ","); //...Lo sostituisco 
@@ -1238,7 +1234,7 @@ namespace MM_Diff
 
             // The stake is read from the row just played, which is Ev_disputati - 1 after the
             // increment.
-            double puntata = (Convert.ToDouble(dataGridView1.Rows[manag.Ev_disputati - 1].Cells[indiceP].Value)); //Prendo il valore della puntata dalla griglia
+            double puntata = Convert.ToDouble(dataGridView1.Rows[manag.Ev_disputati - 1].Cells[indiceP].Value); //Prendo il valore della puntata dalla griglia
 
             double quota = manag.restituisci_quote(manag.Ev_disputati - 1); //Ricavo la quota dal vettore
 
@@ -1584,7 +1580,7 @@ namespace MM_Diff
                 {
                     if (currNode.LastChild.ChildNodes[g].Name == "Eventi_tot") //Per ogni figlio della cassaforte selezionato...
                     {
-                        txt_ev_tot.Text = (currNode.LastChild.ChildNodes[g].InnerText); //Metto il numero degli eventi tot letto dal file nella ecasella di testo relativa
+                        txt_ev_tot.Text = currNode.LastChild.ChildNodes[g].InnerText; //Metto il numero degli eventi tot letto dal file nella ecasella di testo relativa
                         managA.Ev_tot = Convert.ToInt32(currNode.LastChild.ChildNodes[g].InnerText);
                         managB.Ev_tot = Convert.ToInt32(currNode.LastChild.ChildNodes[g].InnerText);
                     }
@@ -1611,13 +1607,13 @@ namespace MM_Diff
 
                     if (currNode.LastChild.ChildNodes[g].Name == "EventiA_attesi")
                     {
-                        txt_ev_attesiA.Text = (currNode.LastChild.ChildNodes[g].InnerText);
+                        txt_ev_attesiA.Text = currNode.LastChild.ChildNodes[g].InnerText;
                         managA.Ev_attesi = Convert.ToInt32(currNode.LastChild.ChildNodes[g].InnerText);
                     }
 
                     if (currNode.LastChild.ChildNodes[g].Name == "EventiB_attesi")
                     {
-                        txt_ev_attesiB.Text = (currNode.LastChild.ChildNodes[g].InnerText);
+                        txt_ev_attesiB.Text = currNode.LastChild.ChildNodes[g].InnerText;
                         managB.Ev_attesi = Convert.ToInt32(currNode.LastChild.ChildNodes[g].InnerText);
                     }
 
@@ -1659,9 +1655,6 @@ namespace MM_Diff
                     // then writes columns 3 and 7 again from each saved row node.
                     if (currNode.LastChild.ChildNodes[h].Name == "QuoteA")
                     {
-                        temp = currNode.LastChild.ChildNodes[h].InnerText;
-                        temp.Split(' ');
-
                         for (int k = 0; k < Convert.ToInt32(txt_ev_tot.Text); k++)
                         {
                             dataGridView1.Rows[k].Cells[3].Value = managA.restituisci_quote(k).ToString();
@@ -1670,9 +1663,6 @@ namespace MM_Diff
 
                     if (currNode.LastChild.ChildNodes[h].Name == "QuoteB")
                     {
-                        temp = currNode.LastChild.ChildNodes[h].InnerText;
-                        temp.Split(' ');
-
                         for (int k = 0; k < Convert.ToInt32(txt_ev_tot.Text); k++)
                         {
                             dataGridView1.Rows[k].Cells[7].Value = managB.restituisci_quote(k).ToString();
@@ -1844,7 +1834,7 @@ namespace MM_Diff
                 {
                     if (node.ChildNodes[g].Name == "Eventi_tot") //Per ogni figlio della cassaforte selezionato...
                     {
-                        txt_ev_tot.Text = (node.ChildNodes[g].InnerText); //Metto il numero degli eventi tot letto dal file nella ecasella di testo relativa
+                        txt_ev_tot.Text = node.ChildNodes[g].InnerText; //Metto il numero degli eventi tot letto dal file nella ecasella di testo relativa
                         managA.Ev_tot = Convert.ToInt32(node.ChildNodes[g].InnerText);
                         managB.Ev_tot = Convert.ToInt32(node.ChildNodes[g].InnerText);
                     }
@@ -1869,13 +1859,13 @@ namespace MM_Diff
 
                     if (node.ChildNodes[g].Name == "EventiA_attesi")
                     {
-                        txt_ev_attesiA.Text = (node.ChildNodes[g].InnerText);
+                        txt_ev_attesiA.Text = node.ChildNodes[g].InnerText;
                         managA.Ev_attesi = Convert.ToInt32(node.ChildNodes[g].InnerText);
                     }
 
                     if (node.ChildNodes[g].Name == "EventiB_attesi")
                     {
-                        txt_ev_attesiB.Text = (node.ChildNodes[g].InnerText);
+                        txt_ev_attesiB.Text = node.ChildNodes[g].InnerText;
                         managB.Ev_attesi = Convert.ToInt32(node.ChildNodes[g].InnerText);
                     }
 
@@ -1914,9 +1904,6 @@ namespace MM_Diff
                 {
                     if (node.ChildNodes[h].Name == "QuoteA")
                     {
-                        temp = node.ChildNodes[h].InnerText;
-                        temp.Split(' ');
-
                         for (int k = 0; k < Convert.ToInt32(txt_ev_tot.Text); k++)
                         {
                             dataGridView1.Rows[k].Cells[3].Value = managA.restituisci_quote(k).ToString();
@@ -1925,9 +1912,6 @@ namespace MM_Diff
 
                     if (node.ChildNodes[h].Name == "QuoteB")
                     {
-                        temp = node.ChildNodes[h].InnerText;
-                        temp.Split(' ');
-
                         for (int k = 0; k < Convert.ToInt32(txt_ev_tot.Text); k++)
                         {
                             dataGridView1.Rows[k].Cells[7].Value = managB.restituisci_quote(k).ToString();

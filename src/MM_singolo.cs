@@ -1052,7 +1052,7 @@ namespace MM_Diff
 
                 // The new row gets its 1-based number and a default odd of 2, so ricalcola_f finds
                 // a parsable Quota in every row.
-                dataGridView1.Rows[manag.Ev_tot - 1].Cells[2].Value = 2.ToString();
+                dataGridView1.Rows[manag.Ev_tot - 1].Cells[2].Value = "2";
 
                 manag.alloca_quote(manag.Ev_tot);
                 ricalcola_f();
@@ -1122,7 +1122,6 @@ namespace MM_Diff
                 {
                     if (currNode.LastChild.ChildNodes[k].Name == "Quote")
                     {
-                        string[] vectquote = currNode.LastChild.ChildNodes[k].InnerText.Split(' ');
                         for (int j = 0; j < Convert.ToInt32(txt_ev_tot.Text); j++)
                         {
                             dataGridView1.Rows[j].Cells[2].Value = manag.restituisci_quote(j).ToString();
@@ -1264,7 +1263,6 @@ namespace MM_Diff
             {
                 if (mine.ChildNodes[k].Name == "Quote")
                 {
-                    string[] vectquote = mine.ChildNodes[k].InnerText.Split(' ');
                     for (int j = 0; j < Convert.ToInt32(txt_ev_tot.Text); j++)
                     {
                         dataGridView1.Rows[j].Cells[2].Value = manag.restituisci_quote(j).ToString();
