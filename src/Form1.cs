@@ -506,10 +506,10 @@ namespace MM_Diff
         {
             if (singolo != null || multiplo != null || diff_singolo != null || diff_multiplo != null || trading != null)
             {
-                DialogResult busta=MessageBox.Show("Vuoi distruggere MM corrente?", "Attenzione", MessageBoxButtons.OKCancel);
+                DialogResult risposta=MessageBox.Show("Vuoi distruggere MM corrente?", "Attenzione", MessageBoxButtons.OKCancel);
                 // The button's name is compared as a string, so only OK proceeds; any other button
                 // keeps the current sheet.
-                if (busta.ToString() == "OK")
+                if (risposta.ToString() == "OK")
                     {
                         if (singolo != null)
                         {

@@ -2040,111 +2040,111 @@ namespace MM_Diff
             XmlDocumentFragment xFrag = doc.CreateDocumentFragment();
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
             {
-                string temp1;
-                string temp2;
-                string temp3;
-                string temp4;
-                string temp5;
-                string temp6;
-                string temp7;
-                string temp8;
-                string temp9;
+                string descrizione;
+                string cassaA;
+                string quotaA;
+                string puntataA;
+                string esito;
+                string puntataB;
+                string quotaB;
+                string cassaB;
+                string cassa;
 
                 if (dataGridView1.Rows[i].Cells[1].Value == null)
                 {
-                    temp1 = "";
+                    descrizione = "";
                 }
                 else
                 {
                     // Only the free-text description is escaped with SecurityElement.Escape, so
                     // characters such as < or & typed there keep the XML well formed.
-                    temp1 = System.Security.SecurityElement.Escape(dataGridView1.Rows[i].Cells[1].Value.ToString());
+                    descrizione = System.Security.SecurityElement.Escape(dataGridView1.Rows[i].Cells[1].Value.ToString());
                 }
 
                 if (dataGridView1.Rows[i].Cells[2].Value == null)
                 {
-                    temp2 = "";
+                    cassaA = "";
                 }
                 else
                 {
-                    temp2 = dataGridView1.Rows[i].Cells[2].Value.ToString();
+                    cassaA = dataGridView1.Rows[i].Cells[2].Value.ToString();
                 }
 
                 if (dataGridView1.Rows[i].Cells[3].Value == null)
                 {
-                    temp3 = "";
+                    quotaA = "";
                 }
                 else
                 {
-                    temp3 = dataGridView1.Rows[i].Cells[3].Value.ToString();
+                    quotaA = dataGridView1.Rows[i].Cells[3].Value.ToString();
                 }
 
                 if (dataGridView1.Rows[i].Cells[4].Value == null)
                 {
-                    temp4 = "";
+                    puntataA = "";
                 }
                 else
                 {
-                    temp4 = dataGridView1.Rows[i].Cells[4].Value.ToString();
+                    puntataA = dataGridView1.Rows[i].Cells[4].Value.ToString();
                 }
 
                 if (dataGridView1.Rows[i].Cells[5].Value == null)
                 {
-                    temp5 = "";
+                    esito = "";
                 }
                 else
                 {
-                    temp5 = dataGridView1.Rows[i].Cells[5].Value.ToString();
+                    esito = dataGridView1.Rows[i].Cells[5].Value.ToString();
                 }
 
                 if (dataGridView1.Rows[i].Cells[6].Value == null)
                 {
-                    temp6 = "";
+                    puntataB = "";
                 }
                 else
                 {
-                    temp6 = dataGridView1.Rows[i].Cells[6].Value.ToString();
+                    puntataB = dataGridView1.Rows[i].Cells[6].Value.ToString();
                 }
 
                 if (dataGridView1.Rows[i].Cells[7].Value == null)
                 {
-                    temp7 = "";
+                    quotaB = "";
                 }
                 else
                 {
-                    temp7 = dataGridView1.Rows[i].Cells[7].Value.ToString();
+                    quotaB = dataGridView1.Rows[i].Cells[7].Value.ToString();
                 }
 
                 if (dataGridView1.Rows[i].Cells[8].Value == null)
                 {
-                    temp8 = "";
+                    cassaB = "";
                 }
                 else
                 {
-                    temp8 = dataGridView1.Rows[i].Cells[8].Value.ToString();
+                    cassaB = dataGridView1.Rows[i].Cells[8].Value.ToString();
                 }
 
                 if (dataGridView1.Rows[i].Cells[9].Value == null)
                 {
-                    temp9 = "";
+                    cassa = "";
                 }
                 else
                 {
-                    temp9 = dataGridView1.Rows[i].Cells[9].Value.ToString();
+                    cassa = dataGridView1.Rows[i].Cells[9].Value.ToString();
                 }
 
                 // The elements follow grid columns 0 to 9 in order, which is what lets apri write
                 // child l into column l.
                 xFrag.InnerXml = "<N_Evento>" + dataGridView1.Rows[i].Cells[0].Value.ToString() + "</N_Evento>" + //In questo case inseriamo, prendendo i dati della griglia, nel file xml
-                                               "<Descrizione>" + temp1 + "</Descrizione>" +
-                                               "<CassaA>" + temp2 + "</CassaA>" +
-                                               "<QuotaA>" + temp3 + "</QuotaA>" +
-                                               "<PuntataA>" + temp4 + "</PuntataA>" +
-                                               "<Esito>" + temp5 + "</Esito>" +
-                                               "<PuntataB>" + temp6 + "</PuntataB>" +
-                                               "<QuotaB>" + temp7 + "</QuotaB>" +
-                                               "<CassaB>" + temp8 + "</CassaB>" +
-                                               "<Cassa>" + temp9 + "</Cassa>";
+                                               "<Descrizione>" + descrizione + "</Descrizione>" +
+                                               "<CassaA>" + cassaA + "</CassaA>" +
+                                               "<QuotaA>" + quotaA + "</QuotaA>" +
+                                               "<PuntataA>" + puntataA + "</PuntataA>" +
+                                               "<Esito>" + esito + "</Esito>" +
+                                               "<PuntataB>" + puntataB + "</PuntataB>" +
+                                               "<QuotaB>" + quotaB + "</QuotaB>" +
+                                               "<CassaB>" + cassaB + "</CassaB>" +
+                                               "<Cassa>" + cassa + "</Cassa>";
 
                 // The row's elements are encrypted as one string and then wrapped in an <MM>
                 // element, whose InnerXml apri decrypts.

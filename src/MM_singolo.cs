@@ -1220,57 +1220,57 @@ namespace MM_Diff
             currNode = doc.DocumentElement;
             XmlNodeList childnodes2 = currNode.ChildNodes;
 
-            XmlNode mine = childnodes2[endpoint];
+            XmlNode header = childnodes2[endpoint];
             // The chosen header is decrypted and then read the same way as the single-session
             // header.
-            mine.InnerXml = DataCrypter.DecryptString(mine.InnerXml);
+            header.InnerXml = DataCrypter.DecryptString(header.InnerXml);
             reset_f();
             //riempio dall'header
-            for (int k = 0; k < mine.ChildNodes.Count; k++)
+            for (int k = 0; k < header.ChildNodes.Count; k++)
             {
-                if (mine.ChildNodes[k].Name == "Cassa_iniz")
+                if (header.ChildNodes[k].Name == "Cassa_iniz")
                 {
-                    txt_cassainiz.Text = mine.ChildNodes[k].InnerText;
-                    manag.Cassa = Convert.ToDouble(mine.ChildNodes[k].InnerText);
+                    txt_cassainiz.Text = header.ChildNodes[k].InnerText;
+                    manag.Cassa = Convert.ToDouble(header.ChildNodes[k].InnerText);
                 }
-                if (mine.ChildNodes[k].Name == "Eventi_tot")
+                if (header.ChildNodes[k].Name == "Eventi_tot")
                 {
-                    txt_ev_tot.Text = mine.ChildNodes[k].InnerText;
-                    manag.Ev_tot = Convert.ToInt32(mine.ChildNodes[k].InnerText);
+                    txt_ev_tot.Text = header.ChildNodes[k].InnerText;
+                    manag.Ev_tot = Convert.ToInt32(header.ChildNodes[k].InnerText);
                 }
-                if (mine.ChildNodes[k].Name == "Eventi_attesi")
+                if (header.ChildNodes[k].Name == "Eventi_attesi")
                 {
-                    txt_ev_attesi.Text = mine.ChildNodes[k].InnerText;
-                    manag.Ev_attesi = Convert.ToInt32(mine.ChildNodes[k].InnerText);
+                    txt_ev_attesi.Text = header.ChildNodes[k].InnerText;
+                    manag.Ev_attesi = Convert.ToInt32(header.ChildNodes[k].InnerText);
                 }
-                if (mine.ChildNodes[k].Name == "Eventi_disputati")
+                if (header.ChildNodes[k].Name == "Eventi_disputati")
                 {
-                    manag.Ev_disputati = Convert.ToInt32(mine.ChildNodes[k].InnerText);
+                    manag.Ev_disputati = Convert.ToInt32(header.ChildNodes[k].InnerText);
                 }
-                if (mine.ChildNodes[k].Name == "Eventi_presi")
+                if (header.ChildNodes[k].Name == "Eventi_presi")
                 {
-                    manag.Ev_presi = Convert.ToInt32(mine.ChildNodes[k].InnerText);
+                    manag.Ev_presi = Convert.ToInt32(header.ChildNodes[k].InnerText);
                 }
-                if (mine.ChildNodes[k].Name == "Cassa_rim")
+                if (header.ChildNodes[k].Name == "Cassa_rim")
                 {
-                    manag.Cassa_rimanente = Convert.ToDouble(mine.ChildNodes[k].InnerText);
+                    manag.Cassa_rimanente = Convert.ToDouble(header.ChildNodes[k].InnerText);
                 }
             }
             manag.alloca_quote(manag.Ev_tot);
             manag.calcola_matrice(manag.Ev_tot, manag.Ev_attesi + 1);
             dataGridView1.Rows.Add(manag.Ev_tot);
-            for (int k = 0; k < mine.ChildNodes.Count; k++)
+            for (int k = 0; k < header.ChildNodes.Count; k++)
             {
-                if (mine.ChildNodes[k].Name == "Quote")
+                if (header.ChildNodes[k].Name == "Quote")
                 {
                     for (int j = 0; j < Convert.ToInt32(txt_ev_tot.Text); j++)
                     {
                         dataGridView1.Rows[j].Cells[2].Value = manag.restituisci_quote(j).ToString();
                     }
                 }
-                if (mine.ChildNodes[k].Name == "Matrice")
+                if (header.ChildNodes[k].Name == "Matrice")
                 {
-                    string[] matrice = mine.ChildNodes[k].InnerText.Split(' ');
+                    string[] matrice = header.ChildNodes[k].InnerText.Split(' ');
                     for (int i = 0; i < manag.Ev_tot; i++)
                         for (int j = 0; j <= manag.Ev_attesi; j++)
                         {
